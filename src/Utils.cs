@@ -105,4 +105,23 @@ public class Utils : MonoBehaviour
             egg.gameObject.GetComponent<SpriteRenderer>().enabled = active;
         }
     }
+
+    /// <summary>
+    /// Takes a singleton's INSTANCE in Awake as UITelsanex does: the first instance to wake is kept,
+    /// and any later copy destroys its whole GameObject.
+    /// </summary>
+    public static T TakeInstance<T>(T instance, T self) where T : MonoBehaviour
+    {
+        if (instance == null)
+        {
+            return self;
+        }
+
+        if (instance != self)
+        {
+            Destroy(self.gameObject);
+        }
+
+        return instance;
+    }
 }
