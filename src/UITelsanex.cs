@@ -12,7 +12,7 @@ public class UITelsanex : MonoBehaviour
 
     private const string TRADITIONAL_CURRENT_EGGS = "Current eggs ";
     public Text traditionalLostEggsLabel;
-    private const string TRAIDTIONAL_LOST_EGGS = "Lost eggs ";
+    private const string TRADITIONAL_LOST_EGGS = "Lost eggs ";
 
 
     [Header("Tutorial")]
@@ -277,10 +277,10 @@ public class UITelsanex : MonoBehaviour
         // Both modes use the same "Lost eggs " prefix. Any other mode updates no label.
         switch (GameManager.INSTANCE.GameMode) {
             case GameMode.Traditional:
-                traditionalLostEggsLabel.text = TRAIDTIONAL_LOST_EGGS + numberOfLostEggs.ToString();
+                traditionalLostEggsLabel.text = TRADITIONAL_LOST_EGGS + numberOfLostEggs.ToString();
                 break;
             case GameMode.Gyroscope:
-                gyroscopeLostEggsLabel.text = TRAIDTIONAL_LOST_EGGS + numberOfLostEggs.ToString();
+                gyroscopeLostEggsLabel.text = TRADITIONAL_LOST_EGGS + numberOfLostEggs.ToString();
                 break;
             default:
                 break;
