@@ -87,7 +87,7 @@ public class UITelsanex : MonoBehaviour
     /// while either one is open.
     /// </summary>
     public void CloseAchievementMenu() {
-        pablo.gameObject.SetActive(true);
+        pablo.SetActive(true);
         achievementMenu.SetActive(false);
         LeaderboardPopupOpen = false;
 
@@ -101,7 +101,7 @@ public class UITelsanex : MonoBehaviour
             // Check achievements
             AchievementsManager.INSTANCE.CheckAchievementsUnlockState();
             achievementMenu.SetActive(true);
-            pablo.gameObject.SetActive(false);
+            pablo.SetActive(false);
             LeaderboardPopupOpen = true;
 
             SceneLoader.INSTANCE.CloseMenu();
@@ -151,14 +151,14 @@ public class UITelsanex : MonoBehaviour
         if (GameManager.INSTANCE.PlayTutorial) {
             tutorialShown = true;
             GameManager.INSTANCE.TutorialWindowClosed = false;
-            tutorialPopup.gameObject.SetActive(true);
+            tutorialPopup.SetActive(true);
         }
     }
 
     public void ShowMenuTutorial() {
         menuTutorial = true;
         SceneLoader.INSTANCE.CloseMenu();
-        tutorialPopup.gameObject.SetActive(true);
+        tutorialPopup.SetActive(true);
     }
 
     public void CloseTutorial() {
@@ -174,24 +174,24 @@ public class UITelsanex : MonoBehaviour
         // menuTutorial must be cleared only after the two checks above have read it.
         menuTutorial = false;
         GameManager.INSTANCE.TutorialWindowClosed = true;
-        tutorialPopup.gameObject.SetActive(false);
+        tutorialPopup.SetActive(false);
     }
     #endregion 
 
     // Leaderboard
     public void OpenLeaderboard() {
         HighscoreTelsanex.INSTANCE.StartLeaderboard();
-        pablo.gameObject.SetActive(false);
+        pablo.SetActive(false);
         LeaderboardPopupOpen = true;
         SceneLoader.INSTANCE.CloseMenu();
-        leaderboardPopup.gameObject.SetActive(true);
+        leaderboardPopup.SetActive(true);
     }
     public void CloseLeaderboard() {
         if (!SceneLoader.INSTANCE.animationStarted) {
-            pablo.gameObject.SetActive(true);
+            pablo.SetActive(true);
             LeaderboardPopupOpen = false;
             SceneLoader.INSTANCE.OpenMenu();
-            leaderboardPopup.gameObject.SetActive(false);
+            leaderboardPopup.SetActive(false);
         }
     }
 
@@ -199,12 +199,12 @@ public class UITelsanex : MonoBehaviour
     public void OpenUserNamePopup() {
         // The main menu parent stays hidden for as long as the name popup is open.
         SceneLoader.INSTANCE.parentMainMenu.SetActive(false);
-        userNamePopup.gameObject.SetActive(true);
+        userNamePopup.SetActive(true);
         UserNamePopupOpen = true;
     }
 
     public void CloseUserNamePopup() {
-        userNamePopup.gameObject.SetActive(false);
+        userNamePopup.SetActive(false);
         // The menu parent is re-enabled before OpenMenu is called.
         SceneLoader.INSTANCE.parentMainMenu.SetActive(true);
         SceneLoader.INSTANCE.OpenMenu();
@@ -220,18 +220,18 @@ public class UITelsanex : MonoBehaviour
 
         #region Info
     public void ShowInfoPopup() {
-        pablo.gameObject.SetActive(false);
+        pablo.SetActive(false);
         InfoPopupOpen = true;
         SceneLoader.INSTANCE.CloseMenu();
-        infoPopup.gameObject.SetActive(true);
+        infoPopup.SetActive(true);
     }
 
     public void CloseInfoPopup() {
         if (!SceneLoader.INSTANCE.animationStarted) {
-            pablo.gameObject.SetActive(true);
+            pablo.SetActive(true);
             InfoPopupOpen = false;
             SceneLoader.INSTANCE.OpenMenu();
-            infoPopup.gameObject.SetActive(false);
+            infoPopup.SetActive(false);
         }
     }
     #endregion

@@ -102,7 +102,7 @@ public class Utils : MonoBehaviour
         {
             // Only the sprite is hidden; the egg stays active and its scripts and colliders keep
             // running.
-            egg.gameObject.GetComponent<SpriteRenderer>().enabled = active;
+            egg.GetComponent<SpriteRenderer>().enabled = active;
         }
     }
 
